@@ -179,6 +179,7 @@ public static class Scenes
         g.rangercheckplayer = 4;
         g.layer = 1 << playerLayer;
         g.dan = new[] { Fly(Prefab("bullet left", "bom", 0.3f), -6, 0), Fly(Prefab("bullet right", "bom", 0.3f), 6, 0) };
+        g.i = 1;
         g.coudown = 1;
         g.heal = 5;
         g.bossdie = Prefab("gun boss die");

@@ -26,7 +26,7 @@ public class GameTests
         for (int i = (int)Math.Round(seconds * 60); i > 0; i--) Engine.Frame();
     }
 
-    static GameObject Named(string name) => GameObject.Find(name);
+    static GameObject Named(string name) => Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
     static int Count(string name) => Engine.objects.Count(g => g.name == name && g.activeInHierarchy);
     static float X(string name) => Named(name).transform.position.x;
 
@@ -222,7 +222,7 @@ public class GameTests
         Run(0.5f);
         Assert.True(X("mushroom") > x);
         Assert.True(Named("mushroom").transform.localScale.x < 0);
-        Assert.True(Named("bee").transform.localScale.x < 0);
+        Assert.InRange(Named("bee").transform.localPosition.x, -2.05f, 2.05f);
         var coins = Count("coin");
         Named("mushroom").GetComponent<codeenermynam>().heal = 1;
         Place(X("mushroom") - 2);
@@ -254,7 +254,7 @@ public class GameTests
         Assert.NotNull(bomb);
         Run(2);
         Assert.NotSame(bomb, Named("bomb"));
-        Assert.NotNull(Named("bomb"));
+        Assert.Equal(1, Count("bomb"));
         Named("rock boss").GetComponent<codebossrock>().heal = 1;
         M.bandan();
         Run(0.3f);
@@ -321,9 +321,8 @@ public class GameTests
     }
 
     [Fact]
-    public void Rules_stomps_hazards_damage_and_ads()
+    public void Player_rules_a_stomp_kills_and_thanhdie_or_water_kill_even_an_invincible_player()
     {
-        // A stomp, landing on an enemy from above, kills it and costs no life.
         Load("lvl1");
         var mushroom = Named("mushroom");
         mushroom.GetComponent<codeenermynam>().speed = 0;
@@ -333,7 +332,6 @@ public class GameTests
         Assert.Null(Named("mushroom"));
         Assert.Equal(3, P.life);
 
-        // thanhdie and water kill even while invincible.
         P.battu = true;
         Place(32);
         Run(2);
@@ -341,8 +339,11 @@ public class GameTests
         Place(34);
         Run(0.05f);
         Assert.Equal(1, P.life);
+    }
 
-        // A sword hit takes lvlsword + 1.
+    [Fact]
+    public void Enemy_rule_a_sword_hit_takes_sword_level_plus_one()
+    {
         Load("lvl1");
         Run(1);
         P.lvlsword = 1;
@@ -350,8 +351,12 @@ public class GameTests
         M.bandan();
         Run(0.5f);
         Assert.Equal(1, Named("dragon").GetComponent<codedagon>().heal);
+    }
 
-        // However often it is called, ShowAds asks the ad service once in 12 s.
+    [Fact]
+    public void Ads_rule_however_often_it_is_called_ShowAds_asks_once_in_12_seconds()
+    {
+        Load("lvl1");
         var error = Console.Error;
         var ads = new StringWriter();
         Console.SetError(ads);
