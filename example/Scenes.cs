@@ -1,6 +1,7 @@
 // The scenes, built in code as the Unity editor would hold them. Art and sound are blank
-// placeholders: boxes for what something touches, no clips. The ground's top is at y -5.1 and the
-// level runs right from the player at x 0 to the flag at x 104.
+// placeholders: boxes for what something touches, no clips but the dragon's silent one, which has a
+// length. The ground's top is at y -5.1 and the level runs right from the player at x 0 to the flag
+// at x 104.
 using UnityEngine;
 
 public static class Scenes
@@ -85,7 +86,7 @@ public static class Scenes
         Thing("chongchong", 18);
 
         var box = Thing("box", 20, -4.7f, 0.8f, 0.8f).AddComponent<codebox>();
-        box.boxopen = Prefab("open box", "box", 0.8f);
+        box.boxopen = Prefab("open box", "boxitem", 0.8f);
         box.boxopen.AddComponent<codeboxitem>().item = new[] { Prefab("coin", "coin") };
         Obj("propeller box maker", 23, -3).AddComponent<codebornboschongchong>().boxchongchong = Prefab("propeller box", "chongchong");
 
@@ -141,6 +142,7 @@ public static class Scenes
         d.die = Prefab("dragon die");
         d.heal = 3;
         d.audiosourceban = dragon.AddComponent<AudioSource>();
+        d.musicban = new AudioClip { length = 0.5f };
         d.rangercheckplayer = 4;
         d.layer = 1 << playerLayer;
 

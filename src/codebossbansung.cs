@@ -53,18 +53,16 @@ public class codebossbansung : MonoBehaviour
                 if (transform.localScale.x < 0)
                 {
                     transform.localScale = new Vector2(transform.localScale.x * -1, transform.localScale.y);
-                    // i changes only when the boss actually turns, so it keeps the last side fired
-                    // at.
-                    i = 1;
                 }
+                i = 1;
             }
             if (pos > 0)
             {
                 if (transform.localScale.x > 0)
                 {
                     transform.localScale = new Vector2(transform.localScale.x * -1, transform.localScale.y);
-                    i = 0;
                 }
+                i = 0;
             }
             time += Time.deltaTime;
             if (time >= coudown)

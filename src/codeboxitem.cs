@@ -19,8 +19,8 @@ public class codeboxitem : MonoBehaviour
     {
         if(col.tag=="Player")
         {
-              // Every Player entry spawns another item[lvlitem], offset 0.2 right and 0.4 up, with
-              // no limit on the count.
+              // Spawns item[lvlitem], offset 0.2 right and 0.4 up. The player destroys a box tagged
+              // boxitem on the same entry, so each box gives one item.
               var itemm=Instantiate(item[lvlitem],new Vector2(transform.position.x+0.2f,transform.position.y+0.4f),Quaternion.identity) as GameObject;
         }
 

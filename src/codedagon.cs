@@ -25,9 +25,9 @@ public class codedagon : MonoBehaviour
         RaycastHit2D hit = Physics2D.CircleCast(transform.position, rangercheckplayer, Vector2.right, rangercheckplayer, layer);
         if(hit.collider!=null)
         {
-            // From 0.4 s before each shot, while something is in range, the shot sound plays ahead
-            // of the shot as a warning.
-            if(time>=coudown-0.4f)
+            // From 0.4 s before each shot, while something is in range, the shot sound plays once
+            // ahead of the shot as a warning.
+            if(time>=coudown-0.4f && !audiosourceban.isPlaying)
             {
               playmusicban(musicban);  
 

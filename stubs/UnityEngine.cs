@@ -237,14 +237,18 @@ namespace UnityEngine
         public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
     }
 
-    public class AudioClip : Object { }
+    public class AudioClip : Object { public float length; }
 
-    /// <summary>There is no audio device: Play plays nothing.</summary>
+    /// <summary>There is no audio device: Play plays nothing, but the clip counts as playing for
+    /// its length, from the start.</summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1;
-        public void Play() { }
+        double start = double.MinValue;
+        public bool isPlaying => clip && Engine.time < start + clip.length;
+        public float time => isPlaying ? (float)(Engine.time - start) : 0;
+        public void Play() => start = Engine.time;
     }
 
     public class SpriteRenderer : Component { public Color color = Color.white; }

@@ -264,6 +264,14 @@ public class GameTests
         Run(1.1f);
         Assert.Equal(1, Count("bullet right"));
         Assert.Equal(0, Count("bullet left"));
+
+        Load("lvl1");
+        P.battu = true;
+        Run(2.6f);
+        Assert.True(Named("gun boss").transform.localScale.x < 0);
+        Place(X("gun boss") - 3);
+        Run(1.1f);
+        Assert.Equal(1, Count("bullet left"));
     }
 
     [Fact]
@@ -287,7 +295,7 @@ public class GameTests
         Run(0.1f);
         Place(20);
         Run(0.1f);
-        Assert.Equal(2, P.gold);
+        Assert.Equal(1, P.gold);
         var plank = Named("plank");
         Assert.True(plank.GetComponent<codethanhgo>().speed < 0);
         Assert.InRange(plank.transform.localPosition.x, 0, 2.03f);
@@ -342,7 +350,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Enemy_rule_a_sword_hit_takes_sword_level_plus_one()
+    public void Enemy_rules_a_sword_hit_takes_sword_level_plus_one_and_the_dragon_warns_once_before_a_shot()
     {
         Load("lvl1");
         Run(1);
@@ -350,7 +358,10 @@ public class GameTests
         Place(67);
         M.bandan();
         Run(0.5f);
-        Assert.Equal(1, Named("dragon").GetComponent<codedagon>().heal);
+        var dragon = Named("dragon").GetComponent<codedagon>();
+        Assert.Equal(1, dragon.heal);
+        Run(0.4f);
+        Assert.True(dragon.audiosourceban.time > 0.25f);
     }
 
     [Fact]
