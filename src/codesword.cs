@@ -14,10 +14,10 @@ public class codesword : MonoBehaviour {
 
       // Removed after 5 seconds if nothing is hit.
       Destroy (this.gameObject, 5);
-      if (particleEmitter == codeplayer.player.transform.localScale.x > 0) {
+      if (codeplayer.player.transform.localScale.x <= 0) {
          direction = -1;
       }
-      if (particleEmitter == codeplayer.player.transform.localScale.x < 0) {
+      if (codeplayer.player.transform.localScale.x >= 0) {
          direction = 1;
       }
       

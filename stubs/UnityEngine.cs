@@ -149,7 +149,6 @@ namespace UnityEngine
         public string name => gameObject.name;
         public Collider2D collider2D => gameObject.collider2D;
         public Rigidbody2D rigidbody2D => GetComponent<Rigidbody2D>();
-        public ParticleEmitter particleEmitter => GetComponent<ParticleEmitter>();
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
         internal Component Clone(GameObject owner)
@@ -252,8 +251,6 @@ namespace UnityEngine
     }
 
     public class SpriteRenderer : Component { public Color color = Color.white; }
-
-    public class ParticleEmitter : Component { }
 
     public struct LayerMask
     {
