@@ -72,7 +72,7 @@ public class codebossrock : MonoBehaviour
             if (time >= coudown)
             {
                 playmusic(nem);
-                var enemy = Instantiate(rock, transform.position, Quaternion.identity) as GameObject;     
+                Instantiate(rock, transform.position, Quaternion.identity);
                 time = 0;
             }
             quet = true;
@@ -99,7 +99,7 @@ public class codebossrock : MonoBehaviour
             {
                 // The drop is item[lvlitem], so lvlitem must be a valid index. Destroy is
                 // deferred, so the position read afterwards is still valid.
-                var itemfr=Instantiate(item[lvlitem],transform.position,Quaternion.identity)as GameObject;
+                Instantiate(item[lvlitem],transform.position,Quaternion.identity);
                 Destroy(gameObject);
                 var enemy = Instantiate(bossdie,new Vector2(transform.position.x, transform.position.y + 0.6f),Quaternion.identity) as GameObject;
                 Destroy(enemy,5f);

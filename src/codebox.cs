@@ -28,7 +28,7 @@ public class codebox : MonoBehaviour
             {
                 // The closed box is replaced by boxopen at the same position.
                 Destroy(gameObject);
-                var ba=Instantiate(boxopen,transform.position,Quaternion.identity)as GameObject;
+                Instantiate(boxopen,transform.position,Quaternion.identity);
             }
 
         }

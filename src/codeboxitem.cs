@@ -21,7 +21,7 @@ public class codeboxitem : MonoBehaviour
         {
               // Spawns item[lvlitem], offset 0.2 right and 0.4 up. The player destroys a box tagged
               // boxitem on the same entry, so each box gives one item.
-              var itemm=Instantiate(item[lvlitem],new Vector2(transform.position.x+0.2f,transform.position.y+0.4f),Quaternion.identity) as GameObject;
+              Instantiate(item[lvlitem],new Vector2(transform.position.x+0.2f,transform.position.y+0.4f),Quaternion.identity);
         }
 
       

@@ -39,7 +39,7 @@ public class codedagon : MonoBehaviour
         time += Time.deltaTime;
             if (time >= coudown)
             {
-                var enemy = Instantiate(dan, pointdan.transform.position, Quaternion.identity) as GameObject;
+                Instantiate(dan, pointdan.transform.position, Quaternion.identity);
                 time = 0;
             }
         // Death is checked here rather than on hit, so it happens on the next unpaused frame after

@@ -45,7 +45,7 @@ public class codeenermyfly : MonoBehaviour
 
                // Loot from box[lvlbox] drops only on a sword kill; being stomped by the player
                // drops nothing.
-               var box1=Instantiate(box[lvlbox],new  Vector2(transform.position.x,transform.position.y),Quaternion.identity)as GameObject;
+               Instantiate(box[lvlbox],new  Vector2(transform.position.x,transform.position.y),Quaternion.identity);
 
 
             }

@@ -48,7 +48,7 @@ public class codeenermynam : MonoBehaviour
                   diee();
                   // item[lvlitem] must be a valid index; loot drops on both a sword kill and a
                   // player contact kill.
-                  var itemfr=Instantiate(item[lvlitem],transform.position,Quaternion.identity)as GameObject;
+                  Instantiate(item[lvlitem],transform.position,Quaternion.identity);
             }
         }
         // Player contact kills it only while codeplayer.player.chamdat is false.
@@ -59,7 +59,7 @@ public class codeenermynam : MonoBehaviour
 
                 Destroy(gameObject);
                 diee();
-                var itemfr=Instantiate(item[lvlitem],transform.position,Quaternion.identity)as GameObject;
+                Instantiate(item[lvlitem],transform.position,Quaternion.identity);
             }
         }
     }

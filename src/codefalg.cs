@@ -46,12 +46,12 @@ public class codefalg : MonoBehaviour
 			codeplayer.player.audiosourcebg.volume=1;
 
 			print ("dachamplayer");
-			GameObject flagss = Instantiate (flagmove, flag.transform.position, Quaternion.identity) as GameObject;
+			Instantiate (flagmove, flag.transform.position, Quaternion.identity);
 			// Timers from the touch: girl at 1 s, win music at 4.2 s, second clip at 13 s,
 			// progress and panel at 15.3 s.
 			StartCoroutine (waitnhacss ());
 			StartCoroutine (wait ());
-			GameObject effectss = Instantiate (effect, flag.transform.position, Quaternion.identity) as GameObject;
+			Instantiate (effect, flag.transform.position, Quaternion.identity);
 			StartCoroutine (waitnhac ());
 			Destroy (flag);
 			StartCoroutine (waitbangwin ());
@@ -61,7 +61,7 @@ public class codefalg : MonoBehaviour
 	{	
 		codeplayer.player.ani.SetBool("gorun",false);
 		yield return new WaitForSeconds (1);
-		GameObject girlss = Instantiate (girl, pointborngirl.transform.position, Quaternion.identity) as GameObject;						
+		Instantiate (girl, pointborngirl.transform.position, Quaternion.identity);						
 	}
 
 	IEnumerator waitnhac ()								

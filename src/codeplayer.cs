@@ -236,7 +236,7 @@ public class codeplayer : MonoBehaviour {
          // The respawn point moves to where the player touched the checkpoint.
          checkpoint.transform.position = new Vector2 (transform.position.x, transform.position.y);
          Destroy (col.gameObject);
-         GameObject a = Instantiate (pointcheck, checkpoint.transform.position, Quaternion.identity) as GameObject;
+         Instantiate (pointcheck, checkpoint.transform.position, Quaternion.identity);
       }
 
       if (col.tag == "upitemlvl2") {
