@@ -50,7 +50,7 @@ public class codegirl : MonoBehaviour
 	IEnumerator wait()							
 	{
 		yield return new WaitForSeconds (2f);
-		StartCoroutine(waittttt());
+		StartCoroutine(waitgirldi());
 		a=1.2f;
 		GameObject bossss = Instantiate (boss, pointboss.transform.position, Quaternion.identity) as GameObject;	
 		Destroy (bossss, 10f);
@@ -75,7 +75,7 @@ public class codegirl : MonoBehaviour
 		transform.localScale = new Vector2 (0, 0);
 	}
 
-	IEnumerator waittttt()						
+	IEnumerator waitgirldi()						
 	{
 		yield return new WaitForSeconds (5f);
 		speed=0.032f;
